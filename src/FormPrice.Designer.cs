@@ -67,6 +67,7 @@ namespace OrderPRO
             this.dataGridViewPRICE.TabIndex = 0;
             this.dataGridViewPRICE.TabStop = false;
             this.dataGridViewPRICE.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridViewPRICE_CellClick);
+            this.dataGridViewPRICE.CellFormatting += new System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.dataGridViewPRICE_CellFormatting);
             this.dataGridViewPRICE.CellMouseDown += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.dataGridViewPRICE_CellMouseDown);
             this.dataGridViewPRICE.ColumnWidthChanged += new System.Windows.Forms.DataGridViewColumnEventHandler(this.dataGridViewPRICE_ColumnWidthChanged);
             this.dataGridViewPRICE.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.dataGridViewPRICE_DataError);

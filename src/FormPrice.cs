@@ -9,7 +9,6 @@ using System.Data;
 using System.Threading.Tasks;
 using System.Linq;
 using Lordavio;
-using BytesRoad.Net.Ftp;
 using System.Drawing.Imaging;
 using System.Data.SqlClient;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -172,6 +171,10 @@ namespace OrderPRO
                 }
 
                 dataGridViewPRICE.DataSource = dtCloned;
+                if (dataGridViewPRICE.Columns["КАРТИНКА"] == null)
+                {
+                    dataGridViewPRICE.Columns.Insert(dtCloned.Columns["КАРТИНКА"].Ordinal, new DataGridViewImageColumn { Name = "КАРТИНКА", DataPropertyName = "КАРТИНКА" });
+                }
             }
 
             //Стиль заголовка таблицы
@@ -690,6 +693,15 @@ namespace OrderPRO
         private void получитьПрайслистToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
+        }
+
+        private void dataGridViewPRICE_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (dataGridViewPRICE.Columns[e.ColumnIndex].Name == "КАРТИНКА" && e.Value == DBNull.Value)
+            {
+                e.Value = null;
+                e.FormattingApplied = true;
+            }
         }
 
         private void dataGridViewPRICE_DataError(object sender, DataGridViewDataErrorEventArgs e)

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace OrderPRO
+{
+    public partial class FormViewIMAGE : Form
+    {
+        public FormViewIMAGE()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace OrderPRO
+{
+    public partial class FormWait : Form
+    {
+        public FormWait()
+        {
+            InitializeComponent();
+        }
+    }
+}
