@@ -26,6 +26,7 @@ namespace OrderPRO
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "OrderPRO";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormMAIN_FormClosing);
             this.Load += new System.EventHandler(this.FormMAIN_Load);
             this.ResumeLayout(false);
         }

@@ -21,5 +21,11 @@ namespace OrderPRO
             FormPrice.Show();
             FormPrice.priceshow($"SELECT store_id, ident AS 'ID', id AS 'ИД', part_number AS 'АРТИКУЛ', name AS 'НАИМЕНОВАНИЕ', ost AS 'ОСТАТОК', image AS 'КАРТИНКА', price AS 'ЦЕНА', zakaz AS 'ЗАКАЗ', itogosum AS 'СУММА' FROM 'price' WHERE 1=1 ORDER BY name", true);
         }
+
+        // Прайс-лист при закрытии только скрывается; главное окно закрывается всегда
+        private void FormMAIN_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = false;
+        }
     }
 }
