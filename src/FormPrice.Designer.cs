@@ -33,7 +33,11 @@ namespace OrderPRO
             this.labelZakazCount = new System.Windows.Forms.Label();
             this.labelZakazTitle = new System.Windows.Forms.Label();
             this.buttonSendZakaz = new System.Windows.Forms.Button();
+            this.button1 = new System.Windows.Forms.Button();
+            this.копироватьНаименованиеToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.архивЗаказовToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewPRICE)).BeginInit();
+            this.contextMenuStrip1.SuspendLayout();
             this.panelPRICE.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.SuspendLayout();
@@ -106,8 +110,25 @@ namespace OrderPRO
             // 
             // contextMenuStrip1
             // 
+            this.contextMenuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.копироватьНаименованиеToolStripMenuItem,
+            this.архивЗаказовToolStripMenuItem});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
-            this.contextMenuStrip1.Size = new System.Drawing.Size(61, 4);
+            this.contextMenuStrip1.Size = new System.Drawing.Size(226, 48);
+            // 
+            // копироватьНаименованиеToolStripMenuItem
+            // 
+            this.копироватьНаименованиеToolStripMenuItem.Name = "копироватьНаименованиеToolStripMenuItem";
+            this.копироватьНаименованиеToolStripMenuItem.Size = new System.Drawing.Size(225, 22);
+            this.копироватьНаименованиеToolStripMenuItem.Text = "Копировать наименование";
+            this.копироватьНаименованиеToolStripMenuItem.Click += new System.EventHandler(this.копироватьНаименованиеToolStripMenuItem_Click);
+            // 
+            // архивЗаказовToolStripMenuItem
+            // 
+            this.архивЗаказовToolStripMenuItem.Name = "архивЗаказовToolStripMenuItem";
+            this.архивЗаказовToolStripMenuItem.Size = new System.Drawing.Size(225, 22);
+            this.архивЗаказовToolStripMenuItem.Text = "Архив заказов";
+            this.архивЗаказовToolStripMenuItem.Click += new System.EventHandler(this.архивЗаказовToolStripMenuItem_Click);
             // 
             // panelPRICE
             // 
@@ -249,10 +270,22 @@ namespace OrderPRO
             this.buttonSendZakaz.Visible = false;
             this.buttonSendZakaz.Click += new System.EventHandler(this.buttonSendZakaz_Click);
             // 
+            // button1
+            // 
+            this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.button1.Location = new System.Drawing.Point(1284, 11);
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(123, 23);
+            this.button1.TabIndex = 16;
+            this.button1.Text = "Экспорт в Excel";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            // 
             // FormPrice
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.ClientSize = new System.Drawing.Size(1415, 630);
+            this.Controls.Add(this.button1);
             this.Controls.Add(this.buttonSendZakaz);
             this.Controls.Add(this.labelZakazCount);
             this.Controls.Add(this.labelZakazTitle);
@@ -276,6 +309,7 @@ namespace OrderPRO
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormPrice_FormClosing);
             this.Load += new System.EventHandler(this.FormPrice_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewPRICE)).EndInit();
+            this.contextMenuStrip1.ResumeLayout(false);
             this.panelPRICE.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
             this.ResumeLayout(false);
@@ -298,5 +332,8 @@ namespace OrderPRO
         private System.Windows.Forms.Label labelZakazCount;
         private System.Windows.Forms.Label labelZakazTitle;
         private System.Windows.Forms.Button buttonSendZakaz;
+        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.ToolStripMenuItem копироватьНаименованиеToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem архивЗаказовToolStripMenuItem;
     }
 }

@@ -170,6 +170,10 @@ namespace OrderPRO
                     dataGridViewPRICE.RowTemplate.Height = 100;
                 }
 
+                if (dataGridViewPRICE.Columns["КАРТИНКА"] != null)
+                {
+                    dataGridViewPRICE.Columns.Remove("КАРТИНКА");
+                }
                 dataGridViewPRICE.DataSource = dtCloned;
                 if (dataGridViewPRICE.Columns["КАРТИНКА"] == null)
                 {
@@ -344,7 +348,7 @@ namespace OrderPRO
                         using (SQLiteCommand commaSQLite1 = new SQLiteCommand("UPDATE 'price' SET zakaz=@zakaz, itogosum = @itogosum WHERE ident=@ident AND store_id = @store_id ", connectionSQLite))
                         {
                             commaSQLite1.Parameters.AddWithValue("@zakaz", Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value));
-                            commaSQLite1.Parameters.AddWithValue("@itogosum", dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value?.ToString());
+                            commaSQLite1.Parameters.AddWithValue("@itogosum", dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value);
                             commaSQLite1.Parameters.AddWithValue("@ident", dataGridViewPRICE.CurrentRow.Cells["ID"].Value?.ToString());
                             commaSQLite1.Parameters.AddWithValue("@store_id", dataGridViewPRICE.CurrentRow.Cells["store_id"].Value);
                             commaSQLite1.ExecuteNonQuery();
@@ -893,17 +897,20 @@ namespace OrderPRO
                 object sumDoc = tableZakaz.Compute("Sum(СУММА)", "СУММА > 0");
 
                 //Отправка заказа в ООДБ
-                string Connect = "Database=DB_NAME;Data Source=oms.example;User Id=DB_USER;Password=DB_PASSWORD;SslMode = none;Character Set=utf8";
+                IniFile INI = new IniFile("autorization.ini");
+                string Connect = $"Database={INI.ReadINI("Server", "Database")};Data Source={INI.ReadINI("Server", "Host")};User Id={INI.ReadINI("Server", "User")};Password={INI.ReadINI("Server", "Password")};SslMode = none;Character Set=utf8";
                 using (MySqlConnection mConnection = new MySqlConnection(Connect))
                 {
-                    mConnection.Open();
                     MySqlCommand myCmd = mConnection.CreateCommand();
                     myCmd.Connection = mConnection;
-                    MySqlTransaction myTrans = mConnection.BeginTransaction();
-                    myCmd.Transaction = myTrans;
+                    MySqlTransaction myTrans = null;
 
                     try
                     {
+                        mConnection.Open();
+                        myTrans = mConnection.BeginTransaction();
+                        myCmd.Transaction = myTrans;
+
                         //Формируем тело документа для TOP таблицы
                         StringBuilder sCommand = new StringBuilder($@"INSERT INTO orders (client_id, store_id, sum_doc, notes) VALUES (@client_id, @store_id, @sum_doc, @notes) ");
 
