@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
@@ -122,6 +123,30 @@ namespace OrderPRO.Tests
         public T Field<T>(string name)
         {
             return (T)typeof(FormPrice).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Price);
+        }
+
+        // Answers the modal dialogs in the order they open: a DialogResult, a text typed into the dialog before OK,
+        // or a check of the dialog before it is closed. Returns the captions of the dialogs answered.
+        public List<string> Answer(params object[] answers)
+        {
+            var captions = new List<string>();
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !(f is FormWait) && f.DialogResult == DialogResult.None);
+                if (dialog == null)
+                    return;
+                object answer = answers[captions.Count];
+                captions.Add(dialog.Text);
+                if (answer is string text)
+                    dialog.Controls.OfType<TextBox>().Single().Text = text;
+                (answer as Action<Form>)?.Invoke(dialog);
+                dialog.DialogResult = answer is DialogResult result ? result : DialogResult.OK;
+                if (captions.Count == answers.Length)
+                    timer.Stop();
+            };
+            timer.Start();
+            return captions;
         }
 
         public DataGridView Grid => Price.dataGridViewPRICE;

@@ -15,7 +15,7 @@ namespace OrderPRO.Tests
             app.Call("dataGridViewPRICE_KeyDown", app.Grid, new KeyEventArgs(key));
         }
 
-        static void Type(App app, string name, string digits)
+        public static void Type(App app, string name, string digits)
         {
             app.Grid.CurrentCell = app.Grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["НАИМЕНОВАНИЕ"].Value.ToString() == name).Cells["ЗАКАЗ"];
             foreach (char c in digits)
@@ -30,7 +30,7 @@ namespace OrderPRO.Tests
             App.Until(() => app.Price.LoadPrice);
         }
 
-        static void Toggle(App app, string label)
+        public static void Toggle(App app, string label)
         {
             app.Price.LoadPrice = false;
             app.Call(label + "_Click", app.Field<Label>(label), EventArgs.Empty);
@@ -158,12 +158,12 @@ namespace OrderPRO.Tests
         {
             App.Run(app =>
             {
-                Assert.Equal(new[] { 77, 100 }, new[] { app.Grid.Columns["ЦЕНА"].Width, app.Grid.Columns["АРТИКУЛ"].Width });
+                Assert.Equal(new[] { 77, 100 }, new[] { app.Grid.Columns["АРТИКУЛ"].Width, app.Grid.Columns["ИД"].Width });
                 app.Grid.Columns["НАИМЕНОВАНИЕ"].Width = 222;
                 Assert.Equal("222", File.ReadAllLines("settings.ini").Single(l => l.StartsWith("НАИМЕНОВАНИЕ=")).Substring(13));
                 app.Select(app.Node("Склад Юг"));
                 Assert.Equal(222, app.Grid.Columns["НАИМЕНОВАНИЕ"].Width);
-            }, dir => File.WriteAllText(Path.Combine(dir, "settings.ini"), "[dataGridViewPRICE]\nЦЕНА=77\n"));
+            }, dir => File.WriteAllText(Path.Combine(dir, "settings.ini"), "[dataGridViewPRICE]\nАРТИКУЛ=77\n"));
         }
 
         [Fact]
