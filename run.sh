@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # ./run.sh test  : installs what is missing, starts MariaDB with the order server, builds and runs the tests.
-# ./run.sh start : builds and starts the program on the current DISPLAY.
+# ./run.sh start : the same setup, then builds and starts the program on the current DISPLAY.
 set -euo pipefail
 cd "$(dirname "$0")"
 export LANG=ru_RU.UTF-8
@@ -45,6 +45,8 @@ case "${1:-}" in
         xvfb-run -a dotnet test tests
         ;;
     start)
+        install
+        database
         dotnet build src
         [ -f $OUT/price.db ] || cat src/price.sql stubs/sample_price.sql | sqlite3 $OUT/price.db
         [ -f $OUT/autorization.ini ] || cp src/autorization.ini $OUT/
