@@ -42,7 +42,7 @@ case "${1:-}" in
     test)
         install
         database
-        xvfb-run -a dotnet test tests
+        xvfb-run -a dotnet test tests --logger "console;verbosity=normal"
         ;;
     start)
         install
