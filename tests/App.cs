@@ -68,16 +68,20 @@ namespace OrderPRO.Tests
                 {
                     failure = failure ?? e;
                 }
-                finally
+                try
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != app.Main && f.Owner == null).ToList())
                         form.Dispose();
                     app.Main?.Dispose();
-                    Application.ThreadException -= crash;
-                    finished.Set();
                 }
+                catch (Exception e)
+                {
+                    failure = failure ?? e;
+                }
+                Application.ThreadException -= crash;
+                finished.Set();
             });
-            finished.Wait();
+            Assert.True(finished.Wait(TimeSpan.FromMinutes(2)), "the test did not finish on the UI thread");
             if (failure != null)
                 throw new Exception(failure.Message, failure);
         }
