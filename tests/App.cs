@@ -153,7 +153,29 @@ namespace OrderPRO.Tests
             return captions;
         }
 
+        // Types into the ЗАКАЗ cell of the product, as keys pressed in the grid.
+        public void Type(string name, string digits)
+        {
+            Grid.CurrentCell = Row(name).Cells["ЗАКАЗ"];
+            foreach (char c in digits)
+                Call("dataGridViewPRICE_KeyPress", Grid, new KeyPressEventArgs(c));
+        }
+
+        // Clicks a label that toggles its check box, and waits for the grid.
+        public void Toggle(string label)
+        {
+            Price.LoadPrice = false;
+            Call(label + "_Click", Field<Label>(label), EventArgs.Empty);
+            Until(() => Price.LoadPrice);
+            Pump(50);
+        }
+
         public DataGridView Grid => Price.dataGridViewPRICE;
+
+        public DataGridViewRow Row(string name)
+        {
+            return Grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["НАИМЕНОВАНИЕ"].Value.ToString() == name);
+        }
 
         public string[] Column(string name)
         {

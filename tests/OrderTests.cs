@@ -36,11 +36,11 @@ namespace OrderPRO.Tests
         // Orders in both stores, opens the selected positions and presses "Отправить заказ".
         static List<string> Send(App app, params object[] answers)
         {
-            PriceTests.Type(app, "БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "3");
-            PriceTests.Type(app, "МОЛОТОК СЛЕСАРНЫЙ 300 Г", "12");
+            app.Type("БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "3");
+            app.Type("МОЛОТОК СЛЕСАРНЫЙ 300 Г", "12");
             app.Select(app.Node("Склад Юг"));
-            PriceTests.Type(app, "САМОРЕЗ ПО ДЕРЕВУ 4Х40", "1");
-            PriceTests.Toggle(app, "label2");
+            app.Type("САМОРЕЗ ПО ДЕРЕВУ 4Х40", "1");
+            app.Toggle("label2");
             List<string> captions = app.Answer(answers);
             app.Field<Button>("buttonSendZakaz").PerformClick();
             App.Until(() => captions.Count == answers.Length);

@@ -15,27 +15,12 @@ namespace OrderPRO.Tests
             app.Call("dataGridViewPRICE_KeyDown", app.Grid, new KeyEventArgs(key));
         }
 
-        public static void Type(App app, string name, string digits)
-        {
-            app.Grid.CurrentCell = app.Grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["НАИМЕНОВАНИЕ"].Value.ToString() == name).Cells["ЗАКАЗ"];
-            foreach (char c in digits)
-                app.Call("dataGridViewPRICE_KeyPress", app.Grid, new KeyPressEventArgs(c));
-        }
-
         static void Search(App app, string text)
         {
             app.Field<TextBox>("textBoxSearch").Text = text;
             app.Price.LoadPrice = false;
             app.Call("textBoxSearch_KeyDown", app.Field<TextBox>("textBoxSearch"), new KeyEventArgs(Keys.Enter));
             App.Until(() => app.Price.LoadPrice);
-        }
-
-        public static void Toggle(App app, string label)
-        {
-            app.Price.LoadPrice = false;
-            app.Call(label + "_Click", app.Field<Label>(label), EventArgs.Empty);
-            App.Until(() => app.Price.LoadPrice);
-            App.Pump(50);
         }
 
         [Fact]
@@ -77,16 +62,16 @@ namespace OrderPRO.Tests
         {
             App.Run(app =>
             {
-                Type(app, "БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "1x2");
+                app.Type("БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "1x2");
                 Assert.Equal("12", app.Grid.CurrentRow.Cells["ЗАКАЗ"].Value.ToString());
                 Key(app, Keys.Back);
                 Assert.Equal(3.25m, Convert.ToDecimal(app.Grid.CurrentRow.Cells["СУММА"].Value));
                 Key(app, Keys.Back);
                 Assert.Equal(0L, App.Sql("SELECT zakaz + itogosum FROM price WHERE ident = 103"));
-                Type(app, "БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "3");
+                app.Type("БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "3");
                 app.Select(app.Node("Склад Север", "Крепёж"));
                 Assert.Equal(new[] { "3", "9,75" }, new[] { app.Column("ЗАКАЗ")[0], app.Column("СУММА")[0] });
-                Type(app, "ГАЙКА М8 ОЦИНКОВАННАЯ", "5");
+                app.Type("ГАЙКА М8 ОЦИНКОВАННАЯ", "5");
                 Key(app, Keys.Delete);
                 Assert.Equal("0", app.Grid.CurrentRow.Cells["ЗАКАЗ"].Value.ToString());
                 Assert.Equal(0L, App.Sql("SELECT zakaz + itogosum FROM price WHERE ident = 104"));
@@ -104,10 +89,10 @@ namespace OrderPRO.Tests
         {
             App.Run(app =>
             {
-                Toggle(app, "label1");
+                app.Toggle("label1");
                 Assert.False(app.Grid.Columns["КАРТИНКА"].Visible);
                 Assert.Equal(25, app.Grid.Rows[0].Height);
-                Toggle(app, "label1");
+                app.Toggle("label1");
                 Assert.True(app.Grid.Columns["КАРТИНКА"].Visible);
                 Assert.Equal(100, app.Grid.Rows[0].Height);
             });
@@ -118,11 +103,11 @@ namespace OrderPRO.Tests
         {
             App.Run(app =>
             {
-                Type(app, "БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "3");
-                Type(app, "МОЛОТОК СЛЕСАРНЫЙ 300 Г", "12");
+                app.Type("БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "3");
+                app.Type("МОЛОТОК СЛЕСАРНЫЙ 300 Г", "12");
                 app.Select(app.Node("Склад Юг"));
-                Type(app, "САМОРЕЗ ПО ДЕРЕВУ 4Х40", "1");
-                Toggle(app, "label2");
+                app.Type("САМОРЕЗ ПО ДЕРЕВУ 4Х40", "1");
+                app.Toggle("label2");
                 Assert.Equal(new[] { "БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "МОЛОТОК СЛЕСАРНЫЙ 300 Г", "САМОРЕЗ ПО ДЕРЕВУ 4Х40" }, app.Column("НАИМЕНОВАНИЕ"));
                 Assert.Equal(new[] { "Склад Север", "Склад Север", "Склад Юг" }, app.Column("СКЛАД"));
                 Assert.True(app.Field<Button>("buttonSendZakaz").Visible);
@@ -130,7 +115,7 @@ namespace OrderPRO.Tests
                 string group = new CultureInfo("ru-RU").NumberFormat.NumberGroupSeparator;
                 Assert.Equal("3" + group + "016,5", app.Field<Label>("labelSum").Text);
 
-                Toggle(app, "label2");
+                app.Toggle("label2");
                 Assert.False(app.Field<Button>("buttonSendZakaz").Visible);
                 Assert.Equal(new[] { "2", "2" }, app.Column("store_id"));
             });
@@ -143,7 +128,7 @@ namespace OrderPRO.Tests
             {
                 foreach (string name in new[] { "БОЛТ М8Х40 ОЦИНКОВАННЫЙ", "ГАЙКА М8 ОЦИНКОВАННАЯ" })
                 {
-                    DataGridViewRow row = app.Grid.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["НАИМЕНОВАНИЕ"].Value.ToString() == name);
+                    DataGridViewRow row = app.Row(name);
                     app.Grid.CurrentCell = row.Cells["КАРТИНКА"];
                     app.Call("dataGridViewPRICE_CellClick", app.Grid, new DataGridViewCellEventArgs(app.Grid.Columns["КАРТИНКА"].Index, row.Index));
                 }
