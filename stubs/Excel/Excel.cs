@@ -21,7 +21,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool Visible
         {
-            get { return false; }
             set
             {
                 if (value && Workbooks.Last != null)
