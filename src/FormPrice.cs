@@ -921,7 +921,6 @@ namespace OrderPRO
                         myCmd.Parameters.AddWithValue("@sum_doc", Convert.ToDecimal(sumDoc));
                         myCmd.Parameters.AddWithValue("@notes", comment);
                         myCmd.ExecuteNonQuery();
-                        myTrans.Commit();
 
                         //Получение последнего ID
                         DataTable tableLastID = new DataTable();
@@ -932,9 +931,6 @@ namespace OrderPRO
 
                         foreach (DataRow rowZakaz in tableZakaz.Rows)
                         {
-                            myTrans = mConnection.BeginTransaction();
-                            myCmd.Transaction = myTrans;
-
                             sCommand = new StringBuilder($@"INSERT INTO orders_specification (order_id, product_id, quantity, price, product_code, product_name) VALUES (@order_id, @product_id, @quantity, @price, @product_code, @product_name) ");
 
                             myCmd.CommandText = sCommand.ToString();
@@ -946,8 +942,8 @@ namespace OrderPRO
                             myCmd.Parameters.AddWithValue("@product_code", rowZakaz["ИД"].ToString().Trim());
                             myCmd.Parameters.AddWithValue("@product_name", rowZakaz["НАИМЕНОВАНИЕ"].ToString().Trim());
                             myCmd.ExecuteNonQuery();
-                            myTrans.Commit();
                         }
+                        myTrans.Commit();
                     }
                     catch (Exception)
                     {
@@ -970,6 +966,17 @@ namespace OrderPRO
                         return;
                     }
                     mConnection.Close();
+                }
+
+                //Обнуление отправленного заказа склада, чтобы повторная отправка его не повторила
+                using (SQLiteConnection connection = new SQLiteConnection($@"Data Source=price.db;Version=3;New=True;Compress=True;"))
+                {
+                    connection.Open();
+                    using (SQLiteCommand command = new SQLiteCommand("UPDATE 'price' SET zakaz=0, itogosum = 0 WHERE store_id = @store_id", connection))
+                    {
+                        command.Parameters.AddWithValue("@store_id", rowStores[0]);
+                        command.ExecuteNonQuery();
+                    }
                 }
             }
             //Обнуление заказов

@@ -77,6 +77,19 @@ namespace OrderPRO.Tests
         }
 
         [Fact]
+        public void Send_ServerRefusesALine_ThatStoresOrderIsNotWritten_AndOnlyItsQuantitiesStay()
+        {
+            Clear();
+            App.Run(app =>
+            {
+                List<string> captions = Send(app, DialogResult.Yes, "", DialogResult.OK);
+                Assert.Equal("Ошибка", captions[2]);
+                Assert.Equal("2:1", App.Sql("SELECT group_concat(store_id || ':' || zakaz) FROM price WHERE zakaz > 0"));
+            }, dir => App.Sql("UPDATE price SET id = id || '-' || hex(zeroblob(30)) WHERE ident = 202"));
+            Assert.Equal(new[] { "1|2" }, Server("SELECT O.store_id, COUNT(S.id) FROM orders O LEFT JOIN orders_specification S ON S.order_id = O.id WHERE O.client_id = '1001' GROUP BY O.id"));
+        }
+
+        [Fact]
         public void Archive_ListsThisClientsOrdersNewestFirst()
         {
             Clear();
