@@ -636,10 +636,6 @@ namespace OrderPRO
             FormProgress.Show();
 
             //Формируем шапку документа        
-            object misValue = Missing.Value;
-            Excel.Range cellRangeTitle = range.get_Range("A1", "E1").Cells;
-            cellRangeTitle.Merge(misValue);
-
             int j = 1;
             for (int i = 0; i < dt.Columns.Count; ++i, ++j)
             {

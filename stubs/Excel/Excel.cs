@@ -103,23 +103,6 @@ namespace Microsoft.Office.Interop.Excel
         public Font Font { get; } = new Font();
         public Borders Borders { get; } = new Borders();
 
-        // A1-style addresses, relative to this range; the block starts at the first.
-        public Range get_Range(object first, object second)
-        {
-            var (r1, c1) = Address((string)first);
-            return new Range(sheet, row + r1 - 1, column + c1 - 1);
-        }
-
-        static (int, int) Address(string address)
-        {
-            int c = 0, i = 0;
-            for (; i < address.Length && char.IsLetter(address[i]); i++)
-                c = c * 26 + char.ToUpperInvariant(address[i]) - 'A' + 1;
-            return (int.Parse(address.Substring(i)), c);
-        }
-
-        public void Merge(object across) { }
-
         public void AutoFit() { }
     }
 
