@@ -686,7 +686,7 @@ namespace OrderPRO
             FormWaitToPrice.label1.Text = "ЗАГРУЗКА ПРАЙС-ЛИСТА";
             FormWaitToPrice.Show();
             await Task.Delay(100);
-            priceshow($"SELECT id AS 'ID', cod AS 'COD', upak AS 'УП.', ROUND(quantity, 2) AS 'ОСТ.', name AS 'НАИМЕНОВАНИЕ', check_order AS '•', replace_scancod AS '⇋',proizvod AS 'ПРОИЗВОДИТЕЛЬ', price AS 'ЦЕНА', old_price AS 'СТ. ЦЕНА', zakaz AS 'ЗАКАЗ', srok_godn, postav_name AS 'ПОСТАВЩИК', itogosum AS 'СУММА', EAN13 AS 'ШТРИХКОД' FROM 'price' ORDER BY name", false);
+            priceshow($"SELECT store_id, ident AS 'ID', id AS 'ИД', part_number AS 'АРТИКУЛ', name AS 'НАИМЕНОВАНИЕ', ost AS 'ОСТАТОК', image AS 'КАРТИНКА', price AS 'ЦЕНА', zakaz AS 'ЗАКАЗ', itogosum AS 'СУММА' FROM 'price' ORDER BY name", false);
             FormWaitToPrice.Close();
         }
 
