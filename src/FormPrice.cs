@@ -243,6 +243,7 @@ namespace OrderPRO
             if (File.Exists("settings.ini") == false)
             {
                 StreamWriter sw = new StreamWriter("settings.ini", true);
+                sw.Close();
             }
             else
             {
@@ -317,7 +318,7 @@ namespace OrderPRO
                 using (SQLiteDataReader readPRICE = commaPRICE.ExecuteReader())
                 {
                     readPRICE.Read();
-                    count = Convert.ToInt32(readPRICE[0]);
+                    count = readPRICE.IsDBNull(0) ? 0 : Convert.ToInt32(readPRICE[0]);
                     readPRICE.Close();
                     connectionSQLite.Close();
                 }
@@ -555,7 +556,6 @@ namespace OrderPRO
             byte[] pData = blob;
             mStream.Write(pData, 0, Convert.ToInt32(pData.Length));
             Bitmap bm = new Bitmap(mStream, false);
-            mStream.Dispose();
             return bm;
         }
 
@@ -863,8 +863,7 @@ namespace OrderPRO
             FormWait FormWait = new FormWait();
             FormWait.TopMost = true;
             FormWait.label1.Text = "Отправка заказа...";
-            ShowFormDelegate d = () => { FormWait.ShowDialog(); };
-            d.BeginInvoke(null, null);
+            FormWait.Show();
             await Task.Delay(1000);
 
             //Получение списка складов, по которым будут формироваться отдельные заказы
