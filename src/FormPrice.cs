@@ -482,13 +482,13 @@ namespace OrderPRO
 
         private void Cell_KeyPress(Object Sender, KeyPressEventArgs e)
         {
-            if (!Char.IsDigit(e.KeyChar) && e.KeyChar != 8)
-                e.KeyChar = Convert.ToChar("\0");
+            if (!Char.IsDigit(e.KeyChar) && e.KeyChar != '\b')
+                e.KeyChar = '\0';
         }
 
         private async void textBoxSearch_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue.ToString() == "13")
+            if (e.KeyCode == Keys.Return)
             {
                 dataGridViewPRICE.Enabled = false;
                 if (checkBoxSelectALL.Checked == true)
