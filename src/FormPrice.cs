@@ -342,7 +342,7 @@ namespace OrderPRO
                 {
                     int value = Convert.ToInt32(Char.GetNumericValue(e.KeyChar));
                     dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value = dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString() + value;
-                    dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value = Convert.ToDecimal(Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString().Replace('.', ','))) * Convert.ToDecimal(dataGridViewPRICE.CurrentRow.Cells["ЦЕНА"].Value.ToString().Replace('.', ','));
+                    dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value = Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString().Replace('.', ',')) * Convert.ToDecimal(dataGridViewPRICE.CurrentRow.Cells["ЦЕНА"].Value.ToString().Replace('.', ','));
                     using (SQLiteConnection connectionSQLite = new SQLiteConnection($@"Data Source=price.db;Version=3;New=True;Compress=True;"))
                     {
                         connectionSQLite.Open();
@@ -412,7 +412,7 @@ namespace OrderPRO
 
                         int zakaz = Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value);
 
-                        dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value = Convert.ToDecimal(Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString().Replace('.', ','))) * Convert.ToDecimal(dataGridViewPRICE.CurrentRow.Cells["ЦЕНА"].Value.ToString().Replace('.', ','));
+                        dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value = Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString().Replace('.', ',')) * Convert.ToDecimal(dataGridViewPRICE.CurrentRow.Cells["ЦЕНА"].Value.ToString().Replace('.', ','));
                         using (SQLiteConnection connectionSQLite = new SQLiteConnection($@"Data Source=price.db;Version=3;New=True;Compress=True;"))
                         {
                             connectionSQLite.Open();
@@ -433,7 +433,7 @@ namespace OrderPRO
 
                         int zakaz = Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value);
 
-                        dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value = Convert.ToDecimal(Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString().Replace('.', ','))) * Convert.ToDecimal(dataGridViewPRICE.CurrentRow.Cells["ЦЕНА"].Value.ToString().Replace('.', ','));
+                        dataGridViewPRICE.CurrentRow.Cells["СУММА"].Value = Convert.ToInt32(dataGridViewPRICE.CurrentRow.Cells["ЗАКАЗ"].Value.ToString().Replace('.', ',')) * Convert.ToDecimal(dataGridViewPRICE.CurrentRow.Cells["ЦЕНА"].Value.ToString().Replace('.', ','));
                         using (SQLiteConnection connectionSQLite = new SQLiteConnection($@"Data Source=price.db;Version=3;New=True;Compress=True;"))
                         {
                             connectionSQLite.Open();
@@ -553,8 +553,7 @@ namespace OrderPRO
         public static Bitmap ByteToImage(byte[] blob)
         {
             MemoryStream mStream = new MemoryStream();
-            byte[] pData = blob;
-            mStream.Write(pData, 0, Convert.ToInt32(pData.Length));
+            mStream.Write(blob, 0, blob.Length);
             Bitmap bm = new Bitmap(mStream, false);
             return bm;
         }
