@@ -62,8 +62,6 @@ namespace OrderPRO
         private FormWait FormWait = new FormWait();
         private TreeNode node = new TreeNode();
 
-        private delegate void ShowFormDelegate();
-
         public async void priceshow(string SQLite, bool UpdateTree)
         {
             dataGridViewPRICE.DataSource = null;
@@ -329,8 +327,6 @@ namespace OrderPRO
 
         private void dataGridViewPRICE_KeyPress(object sender, KeyPressEventArgs e)
         {
-            IniFile INI = new IniFile("autorization.ini");
-
             if (!char.IsDigit(e.KeyChar))
             {
                 e.Handled = true;
@@ -983,8 +979,6 @@ namespace OrderPRO
                     connection.Close();
                 }
             }
-
-            FormARCHIVE FormARCHIVE = new FormARCHIVE();
 
             await Task.Delay(1000);
 
