@@ -268,14 +268,14 @@ namespace OrderPRO
 
             using (SQLiteConnection connectionSQLite = new SQLiteConnection($@"Data Source=price.db;Version=3;New=True;Compress=True;"))
             {
-                string querSCANCOD = $@"SELECT max(date_create_price) from 'price' ";
+                string querDATE = $@"SELECT max(date_create_price) from 'price' ";
                 connectionSQLite.Open();
-                using (SQLiteCommand commaSCANCOD = new SQLiteCommand(querSCANCOD, connectionSQLite))
-                using (SQLiteDataReader readSCANCOD = commaSCANCOD.ExecuteReader())
+                using (SQLiteCommand commaDATE = new SQLiteCommand(querDATE, connectionSQLite))
+                using (SQLiteDataReader readDATE = commaDATE.ExecuteReader())
                 {
-                    readSCANCOD.Read();
-                    this.Text = "Прайс-лист от " + readSCANCOD[0]?.ToString();
-                    readSCANCOD.Close();
+                    readDATE.Read();
+                    this.Text = "Прайс-лист от " + readDATE[0]?.ToString();
+                    readDATE.Close();
                 }
                 connectionSQLite.Close();
             }
